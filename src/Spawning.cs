@@ -199,13 +199,13 @@ public class Spawning : MonoBehaviour
 
             GameObject treeObject = new GameObject("Tree");
             // The z value reuses PLANE_WAVE_PERIOD (15), which is further back than the clouds at
-            // z = 10, and the trees move at the cloud velocity.
+            // z = 10, and the trees move at their own TREE_VELOCITY.
             treeObject.transform.position = new Vector3(Random.Range(-7.5f, 7.5f), 7.5f, PLANE_WAVE_PERIOD);
             SpriteRenderer treeRenderer = treeObject.AddComponent<SpriteRenderer>();
             treeRenderer.sprite = sp;
             Rigidbody2D rb = treeObject.AddComponent<Rigidbody2D>();
             rb.bodyType = RigidbodyType2D.Dynamic;
-            rb.velocity = CLOUD_VELOCITY;
+            rb.velocity = TREE_VELOCITY;
             rb.rotation = Random.Range(0f, 180f);
             Destroy(treeObject, 60f);
         }
