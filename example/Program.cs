@@ -28,15 +28,21 @@ public static class Program
     public static void Main()
     {
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
-        Scenes.Register();
-        SceneManager.LoadSceneAsync(Scenes.MainMenu);
-        Engine.Step(Frame);
+        Load(Scenes.MainMenu);
         Console.WriteLine(Screen());
         string line;
         while (!Application.quitRequested && (line = Console.ReadLine()) != null)
         {
             Console.WriteLine(Command(line.Trim()) ?? Screen());
         }
+    }
+
+    /// <summary>Registers the scenes, loads this one and runs its first frame.</summary>
+    public static void Load(string scene)
+    {
+        Scenes.Register();
+        SceneManager.LoadSceneAsync(scene);
+        Engine.Step(Frame);
     }
 
     /// <summary>Carries out one line of input; returns the answer when it is no button or key of this scene.</summary>

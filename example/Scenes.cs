@@ -39,6 +39,7 @@ public static class Scenes
     {
         Camera();
         AudioClip hitSound = Clip("hit", 0.3f);
+        AudioClip enemyFire = Clip("enemy fire", 0.2f);
         GameObject explosion = Prefab("Explosion", "Untagged", 0f);
         explosion.AddComponent<ExplosionEffect>().explosionSprites = Sprites("explosion", 4);
         GameObject debris = Prefab("Debris Effect", "Untagged", 0f);
@@ -51,13 +52,13 @@ public static class Scenes
         GameObject plane = Prefab("Enemy Plane", "Enemy", 0.5f);
         EnemyPlane planeScript = Enemy<EnemyPlane>(plane, 1, 1.5f, debris);
         planeScript.bulletPrefab = enemyBullet;
-        planeScript.fireSound = Clip("enemy fire", 0.2f);
+        planeScript.fireSound = enemyFire;
         GameObject bomber = Prefab("Enemy Bomber", "Enemy", 0.7f);
         Enemy<EnemyBomber>(bomber, 3, 2f, debris).rocketPrefab = rocket;
         GameObject zeppelin = Prefab("Enemy Zeppelin", "Enemy", 1.2f);
         EnemyZeppelin zeppelinScript = Enemy<EnemyZeppelin>(zeppelin, 10, 1f, debris);
         zeppelinScript.bulletPrefab = enemyBullet;
-        zeppelinScript.fireSound = Clip("enemy fire", 0.2f);
+        zeppelinScript.fireSound = enemyFire;
 
         GameObject player = Body("Player", "Player", 0.5f);
         Player playerScript = player.AddComponent<Player>();

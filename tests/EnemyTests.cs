@@ -6,7 +6,7 @@ public class EnemyTests
 {
     private static Spawning LoadLevel()
     {
-        Game.Load(Scenes.Level);
+        Program.Load(Scenes.Level);
         return Program.Find<Spawning>();
     }
 

@@ -10,7 +10,7 @@ public class LevelTests
     [Fact]
     public void TheSpawnerSendsEnemiesAndScenery()
     {
-        Game.Load(Scenes.Level);
+        Program.Load(Scenes.Level);
         Program.Run(3.05f);
         GameObject plane = Assert.Single(Game.Named("Enemy Plane(Clone)"));
         Assert.True(plane.transform.position.y > 7f && plane.transform.up.y < -0.99f);
@@ -44,7 +44,7 @@ public class LevelTests
     [Fact]
     public void AnExplosionShowsItsSpritesInTurnAndGoes()
     {
-        Game.Load(Scenes.Level);
+        Program.Load(Scenes.Level);
         GameObject explosion = Game.Spawn(Program.Find<Player>().bulletPrefab.GetComponent<Projectile>().afterHitObject, 0f, 0f);
         Sprite[] sprites = explosion.GetComponent<ExplosionEffect>().explosionSprites;
         var shown = new System.Collections.Generic.List<Sprite>();
@@ -60,7 +60,7 @@ public class LevelTests
     [Fact]
     public void TheHudFollowsThePlayerAndOpensTheEndPanelAtDeath()
     {
-        Game.Load(Scenes.Level);
+        Program.Load(Scenes.Level);
         UIScript ui = Program.Find<UIScript>();
         Player.player_score = 42;
         Player.player_health = 7;
@@ -77,7 +77,7 @@ public class LevelTests
     [Fact]
     public void TheEndPanelRestartsTheLevelOrGoesBackToTheMenu()
     {
-        Game.Load(Scenes.Level);
+        Program.Load(Scenes.Level);
         Spawning spawning = Program.Find<Spawning>();
         GameObject player = GameObject.FindWithTag("Player");
         Game.Spawn(spawning.planePrefab, -3f, 3f);

@@ -6,7 +6,7 @@ public class MenuTests
     [Fact]
     public void CreditsAndReturnSwapThePanels()
     {
-        Game.Load(Scenes.MainMenu);
+        Program.Load(Scenes.MainMenu);
         MainMenu menu = Program.Find<MainMenu>();
 
         Program.Command("CreditsButton");
@@ -21,7 +21,7 @@ public class MenuTests
     [Fact]
     public void LoadLevelStartsThePlayerAndQuitEndsTheLoop()
     {
-        Game.Load(Scenes.MainMenu);
+        Program.Load(Scenes.MainMenu);
         Player.player_health = 3;
 
         Program.Command("LoadLevel");
@@ -31,7 +31,7 @@ public class MenuTests
         Assert.Equal(20, Player.player_health);
         Assert.Null(Program.Find<MainMenu>());
 
-        Game.Load(Scenes.MainMenu);
+        Program.Load(Scenes.MainMenu);
         Program.Command("QuitButton");
         Assert.True(Application.quitRequested);
     }
@@ -39,7 +39,7 @@ public class MenuTests
     [Fact]
     public void CloudsDriftDownAndTheTitlePulses()
     {
-        Game.Load(Scenes.MainMenu);
+        Program.Load(Scenes.MainMenu);
         Program.Run(1.9f);
         Assert.Empty(Game.Named("Cloud"));
         Program.Run(0.2f);

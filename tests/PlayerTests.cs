@@ -6,7 +6,7 @@ public class PlayerTests
 {
     private static GameObject LoadPlayer()
     {
-        Game.Load(Scenes.Level);
+        Program.Load(Scenes.Level);
         return GameObject.FindWithTag("Player");
     }
 

@@ -43,7 +43,8 @@ namespace UnityEngine
                 Send(script, "Start");
             }
 
-            foreach (GameObject obj in live.Where(o => o.activeSelf))
+            GameObject[] active = live.Where(o => o.activeSelf).ToArray();
+            foreach (GameObject obj in active)
             {
                 Rigidbody2D body = obj.GetComponent<Rigidbody2D>();
                 if (body != null)
@@ -53,8 +54,7 @@ namespace UnityEngine
                 }
             }
 
-            Collider2D[] colliders = live.Where(o => o.activeSelf)
-                .SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled).ToArray();
+            Collider2D[] colliders = active.SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled).ToArray();
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Length; i++)
             {
@@ -80,21 +80,22 @@ namespace UnityEngine
                 Send(script, "Update");
             }
 
-            foreach ((GameObject obj, float due) in destroys.Where(d => d.due <= Time.time).ToArray())
+            foreach ((GameObject obj, float _) in destroys.Where(d => d.due <= Time.time))
             {
                 objects.Remove(obj);
-                destroys.Remove((obj, due));
             }
+            destroys.RemoveAll(d => d.due <= Time.time);
         }
 
-        // Enabled scripts of active objects still in the scene, looked up at the time of each call.
+        // Enabled scripts of active objects, looked up at the time of each call. Nothing leaves the
+        // scene before the end of the frame, so every object of the snapshot is still in it.
         private static IEnumerable<MonoBehaviour> Scripts(GameObject[] live)
         {
             foreach (GameObject obj in live)
             {
                 foreach (MonoBehaviour script in obj.components.OfType<MonoBehaviour>().ToArray())
                 {
-                    if (obj.activeSelf && script.enabled && objects.Contains(obj))
+                    if (obj.activeSelf && script.enabled)
                     {
                         yield return script;
                     }

@@ -21,8 +21,8 @@ namespace UnityEngine
                 clone.gameObject = copy;
                 copy.components.Add(clone);
             }
+            // The new transform has the identity rotation, the only one there is.
             copy.transform.position = position;
-            copy.transform.angle = 0f;      // Quaternion.identity, the only rotation there is
             return copy;
         }
 
