@@ -17,6 +17,7 @@ public class Enemy : MonoBehaviour
     public int death_score = 10;
     private int red_frame_count = 0;                    // Keeps track of RED frames on damage being taken
     private const int RED_FRAMES = 4;                   // Numbers of frames to show RED on enemy
+    private bool is_dead = false;                       // Set by the death branch, as Destroy takes effect at the end of the frame
 
     public AudioClip deathSound;                    // Explosion sound
     public float deathSoundVolume = 0.2f;           // Volume of explosion sound
@@ -79,10 +80,12 @@ public class Enemy : MonoBehaviour
         }
 
         // DESTROY ON HEALTH REACHING ZERO
-        if (health <= 0)
+        if (health <= 0 && !is_dead)
         {
             // Health is checked after every trigger, not only projectile hits, so an enemy already
-            // at or below zero dies on any contact.
+            // at or below zero dies on any contact, but only once: further triggers before the end
+            // of the frame find it dead.
+            is_dead = true;
             DeathSound();
 
             if(afterDeathObject != null)
@@ -107,8 +110,8 @@ public class Enemy : MonoBehaviour
     // For playing explosion sound
     private void DeathSound()
     {
-        // A separate object plays the sound so it keeps playing after the enemy is destroyed.
-        // Nothing destroys this object afterwards.
+        // A separate object plays the sound so it keeps playing after the enemy is destroyed, and
+        // goes when the clip ends.
         GameObject gObject = new GameObject();
         gObject.transform.position = transform.position;
         gObject.name = name + " Death Sound";
@@ -116,6 +119,7 @@ public class Enemy : MonoBehaviour
         gObject.GetComponent<AudioSource>().clip = deathSound;
         gObject.GetComponent<AudioSource>().volume = deathSoundVolume;
         gObject.GetComponent<AudioSource>().Play();
+        Destroy(gObject, deathSound.length);
     }
 
     // Destroys enemy gameobjects off the screen, called in update method

@@ -154,6 +154,9 @@ public class Player : MonoBehaviour
     public void ResetPlayer()
     {
         transform.position = defaultPos;
+        GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
+        GetComponent<Rigidbody2D>().angularVelocity = 0f;
+        GetComponent<Rigidbody2D>().rotation = 0f;
         GetComponent<PolygonCollider2D>().enabled = true;
         GetComponent<SpriteRenderer>().enabled = true;
         GetComponent<Player>().enabled = true;

@@ -53,7 +53,9 @@ public class EnemyTests
         Assert.Equal(Color.red, bomber.GetComponent<SpriteRenderer>().color);
         Assert.Empty(Game.Named("Player Bullet(Clone)"));
 
+        // Two bullets in one step: the second trigger comes before Destroy takes effect.
         bomber.GetComponent<Enemy>().health = 1;
+        Game.Spawn(bullet, bomber.transform.position.x, 0f);
         Game.Spawn(bullet, bomber.transform.position.x, 0f);
         Engine.Step(Program.Frame);
         Assert.DoesNotContain(bomber, Engine.objects);

@@ -85,6 +85,8 @@ public class LevelTests
         Game.Spawn(Program.Find<Player>().bulletPrefab, 3f, -3f);
         player.transform.position = new Vector3(2f, 0f, 0f);
         player.GetComponent<Player>().enabled = false;
+        player.GetComponent<Rigidbody2D>().velocity = new Vector2(5f, 0f);
+        player.GetComponent<Rigidbody2D>().angularVelocity = 90f;
         Player.player_health = 0;
         Player.player_score = 30;
         Engine.Step(Program.Frame);
@@ -94,6 +96,7 @@ public class LevelTests
         Assert.False(Program.Find<UIScript>().endPanel.activeSelf);
         Assert.Empty(new[] { "Enemy", "Enemy_Projectile", "Player_Projectile" }.SelectMany(GameObject.FindGameObjectsWithTag));
         Assert.Equal(new Vector3(0f, -6f, 0f), player.transform.position);
+        Assert.Equal(0f, player.transform.angle);
         Assert.True(player.GetComponent<Player>().enabled);
         Assert.Equal(20, Player.player_health);
         Assert.Equal(0, Player.player_score);
