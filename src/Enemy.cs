@@ -90,12 +90,12 @@ public class Enemy : MonoBehaviour
 
             if(afterDeathObject != null)
             {
-                GameObject proj = Instantiate(afterDeathObject, transform.position, Quaternion.identity);
-                if(proj.GetComponent<Rigidbody2D>() != null)
+                GameObject effect = Instantiate(afterDeathObject, transform.position, Quaternion.identity);
+                if(effect.GetComponent<Rigidbody2D>() != null)
                 {
                     // Requires this enemy to have a Rigidbody2D; the spawned effect keeps moving
                     // with the wreck.
-                    proj.GetComponent<Rigidbody2D>().velocity = GetComponent<Rigidbody2D>().velocity;
+                    effect.GetComponent<Rigidbody2D>().velocity = GetComponent<Rigidbody2D>().velocity;
                 }
             }
 

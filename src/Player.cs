@@ -50,10 +50,10 @@ public class Player : MonoBehaviour
     {
         // get the axes, modify transform of player, then multiplying axes by a scale of velocity
         // Input.GetAxis("Horizontal") and Input.GetAxis("Vertical") use WASD keys
-        Vector2 m_transform = new Vector2(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical"));
+        Vector2 axes = new Vector2(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical"));
         // Velocity is overwritten each frame, so movement stops as soon as the input stops, but
         // torque from Q or E builds angular speed over time.
-        GetComponent<Rigidbody2D>().velocity = VELOCITY_CONSTANT * m_transform;
+        GetComponent<Rigidbody2D>().velocity = VELOCITY_CONSTANT * axes;
 
         // rotate left and right using Q and E
         if (Input.GetKey(KeyCode.Q))

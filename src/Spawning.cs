@@ -119,10 +119,10 @@ public class Spawning : MonoBehaviour
         {
             bomber_spawn_time = 0f;
             // Both bombers share one height and fly in from opposite sides, so they cross.
-            float hVariable = Random.Range(0.05f, 0.95f);
+            float height = Random.Range(0.05f, 0.95f);
             // Viewport x values of -0.1 and 1.1 put them just outside the view on each side.
-            Vector3 spawnPositionLeft = Camera.main.ViewportToWorldPoint(new Vector3(-0.1f, hVariable, 10f));    // position outside view left
-            Vector3 spawnPositionRight = Camera.main.ViewportToWorldPoint(new Vector3(1.1f, hVariable, 10f));    // position outside view right
+            Vector3 spawnPositionLeft = Camera.main.ViewportToWorldPoint(new Vector3(-0.1f, height, 10f));    // position outside view left
+            Vector3 spawnPositionRight = Camera.main.ViewportToWorldPoint(new Vector3(1.1f, height, 10f));    // position outside view right
 
             // Bomber 1 (Left  ---->)
             GameObject bomberLeft = Instantiate(bomberPrefab, spawnPositionLeft, Quaternion.identity);
