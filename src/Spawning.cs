@@ -198,9 +198,9 @@ public class Spawning : MonoBehaviour
             Sprite sp = treeSprites[index];
 
             GameObject treeObject = new GameObject("Tree");
-            // The z value reuses PLANE_WAVE_PERIOD (15), which is further back than the clouds at
-            // z = 10, and the trees move at their own TREE_VELOCITY.
-            treeObject.transform.position = new Vector3(Random.Range(-7.5f, 7.5f), 7.5f, PLANE_WAVE_PERIOD);
+            // The z value 15 is further back than the clouds at z = 10, and the trees move at their
+            // own TREE_VELOCITY.
+            treeObject.transform.position = new Vector3(Random.Range(-7.5f, 7.5f), 7.5f, 15f);
             SpriteRenderer treeRenderer = treeObject.AddComponent<SpriteRenderer>();
             treeRenderer.sprite = sp;
             Rigidbody2D rb = treeObject.AddComponent<Rigidbody2D>();
