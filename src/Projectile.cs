@@ -38,7 +38,7 @@ public class Projectile : MonoBehaviour
         if(afterHitObject != null)
         {
             // The effect object is not tracked; it must remove itself, as ExplosionEffect does.
-            GameObject effect = Instantiate(afterHitObject, transform.position, Quaternion.identity);
+            Instantiate(afterHitObject, transform.position, Quaternion.identity);
         }
 
         Destroy(gameObject);
